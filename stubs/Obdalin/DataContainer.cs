@@ -200,7 +200,11 @@ namespace Obdalin.Controls {
 			caption.Dock = DockStyle.Left;
 			caption.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			textBox.Dock = DockStyle.Fill;
-			textBox.Validating += (sender, e) => e.Cancel = !RaiseCheckOut();
+			textBox.Leave += (sender, e) => {
+				if (!RaiseCheckOut()) {
+					BeginInvoke(new Action(() => textBox.Focus()));
+				}
+			};
 			Controls.Add(textBox);
 			Controls.Add(caption);
 		}
