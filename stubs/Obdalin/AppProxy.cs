@@ -1,4 +1,5 @@
 // 代用件：代替应用服务器的 PB18D 模块，自行在工作目录的 mespb18h.xml 上完成服务器的工作。
+using System;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -49,25 +50,26 @@ namespace Obdalin.Applib.APPB18D {
 		/// 依 guid 删除资料
 		/// </summary>
 		public Obdalin.Framework.ExchParam DeleteH(Obdalin.Framework.ExchParam send) {
-			Obdalin.Framework.ExchTable table = Load();
-			DataRow target = Find(table, (string)send["guid"]);
-			if (target == null) {
-				return Answer(null, "找不到资料：" + send["guid"]);
-			}
-			target.Delete();
-			return Answer(table, null);
+			return Change(send, row => row.Delete());
 		}
 
 		/// <summary>
 		/// 依 guid 修改密码：pwdCode 为 1 改 ch_pwd，为 2 改 mes_pwd
 		/// </summary>
 		public Obdalin.Framework.ExchParam UpdatePassWord(Obdalin.Framework.ExchParam send) {
+			return Change(send, row => row[(string)send["pwdCode"] == "1" ? "ch_pwd" : "mes_pwd"] = send["chPwd"]);
+		}
+
+		/// <summary>
+		/// 找到 guid 的资料，修改后写回
+		/// </summary>
+		private static Obdalin.Framework.ExchParam Change(Obdalin.Framework.ExchParam send, Action<DataRow> change) {
 			Obdalin.Framework.ExchTable table = Load();
 			DataRow target = Find(table, (string)send["guid"]);
 			if (target == null) {
 				return Answer(null, "找不到资料：" + send["guid"]);
 			}
-			target[(string)send["pwdCode"] == "1" ? "ch_pwd" : "mes_pwd"] = send["chPwd"];
+			change(target);
 			return Answer(table, null);
 		}
 
