@@ -26,17 +26,13 @@ namespace Obdalin.Controls {
 		}
 
 		/// <summary>
-		/// 容器的资料表；换表时保持当前位置
+		/// 容器的资料表；换表时 BindingSource 保持当前位置
 		/// </summary>
 		public Obdalin.Framework.ExchTable ExchTable {
 			get { return exchTable; }
 			set {
-				int position = source.Position;
 				exchTable = value;
 				source.DataSource = value;
-				if (position > 0 && position < source.Count) {
-					source.Position = position;
-				}
 				if (ContainerType == Obdalin.Framework.TagContainerType.DataGrid && Grid != null) {
 					Grid.DataSource = source;
 				}

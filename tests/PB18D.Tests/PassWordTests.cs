@@ -18,16 +18,16 @@ namespace Obdalin.Forms.Tests {
 		}
 
 		[Theory]
-		[InlineData("业务密码设定", "ch_pwd", "mes_pwd")]
-		[InlineData("特行密码设定", "mes_pwd", "ch_pwd")]
-		public void SetsOnePassWord(string button, string column, string otherColumn) {
+		[InlineData("业务密码设定", "ch_pwd", "mes_pwd", "old")]
+		[InlineData("特行密码设定", "mes_pwd", "ch_pwd", "")]
+		public void SetsOnePassWord(string button, string column, string otherColumn, string firstRow) {
 			PB18D form = Open("CH");
 			Select(form, 1);
 			OnDialog(dialog => Enter(dialog, "", "abc", "abc", Keys.Control | Keys.S));
 			Click(form, button);
 
 			Assert.Equal(new[] { "设定成功!!" }, Messages);
-			Assert.Equal("abc", Column(form, column)[1]);
+			Assert.Equal(new[] { firstRow, "abc" }, Column(form, column));
 			Assert.Equal("abc", Stored().Rows[1][column]);
 			Assert.Equal("", Stored().Rows[1][otherColumn].ToString());
 		}
