@@ -7,7 +7,7 @@ namespace Obdalin.Forms
 	{
 		public override void InstanceForm(System.Windows.Forms.Form mainForm,string formNo)
 		{
-			string chKey = "MT";
+			string chKey = "CH";
 			switch(formNo){
 				case "PB18A":
 					chKey = "PC";
