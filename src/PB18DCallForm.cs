@@ -56,7 +56,7 @@ namespace Obdalin.Forms
 					break;
 			}
 			PB18D objForm = new PB18D(chKey);
-			objForm.Show((Obdalin.Controls.DockPanel)(object)mainForm, Obdalin.Controls.DockState.Document);
+			objForm.Show((Obdalin.Controls.DockPanel)mainForm, Obdalin.Controls.DockState.Document);
 		}
 
 
