@@ -103,8 +103,7 @@ namespace Obdalin.Forms {
 
 			if (mCH_PWD != "") {
 				string guid  = this.dataPB18H["guid"].ToString() ;
-				string chPwd = mCH_PWD;
-				if (PB18DClient.Instance.UpdatePassWord(guid,chPwd,pwdCode)) {
+				if (PB18DClient.Instance.UpdatePassWord(guid,mCH_PWD,pwdCode)) {
 					MessageBox.Show("设定成功!!");
 					this.dataPB18H.ReLoad();
 					if (pwdCode == "1") {
