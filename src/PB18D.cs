@@ -10,7 +10,7 @@ namespace Obdalin.Forms {
 		private System.Windows.Forms.TabPage tabPB18A1;
 		private Obdalin.Controls.DataContainer dataPB18H;
 		private Obdalin.Controls.DataGridViews grdPB18H;
-		private string mCH_PWD = "";
+		private string mNEW_PWD = "";
 		private string chKey="CH";
 
 		private System.ComponentModel.IContainer components = null;
@@ -98,19 +98,19 @@ namespace Obdalin.Forms {
 			}
 			frmSetPassWord tmpSetPassWord = new frmSetPassWord(tmpPWD);
 			tmpSetPassWord.ShowDialog();
-			mCH_PWD = tmpSetPassWord.mNEW_PWD;
+			mNEW_PWD = tmpSetPassWord.mNEW_PWD;
 			tmpSetPassWord.Dispose() ;
 
-			if (mCH_PWD != "") {
+			if (mNEW_PWD != "") {
 				string guid  = this.dataPB18H["guid"].ToString() ;
-				if (PB18DClient.Instance.UpdatePassWord(guid,mCH_PWD,pwdCode)) {
+				if (PB18DClient.Instance.UpdatePassWord(guid,mNEW_PWD,pwdCode)) {
 					MessageBox.Show("设定成功!!");
 					this.dataPB18H.ReLoad();
 					if (pwdCode == "1") {
-						this.dataPB18H["ch_pwd"] = mCH_PWD;
+						this.dataPB18H["ch_pwd"] = mNEW_PWD;
 					}
 					else {
-						this.dataPB18H["mes_pwd"] = mCH_PWD;
+						this.dataPB18H["mes_pwd"] = mNEW_PWD;
 					}
 				}
 			}
